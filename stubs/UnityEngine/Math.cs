@@ -30,11 +30,9 @@ namespace UnityEngine {
 
         public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { return a + (b - a) * Mathf.Clamp(t, 0, 1); }
-        public static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
 
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
-        public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
         public static Vector3 operator *(Vector3 a, float k) { return new Vector3(a.x * k, a.y * k, a.z * k); }
         public static Vector3 operator *(float k, Vector3 a) { return a * k; }
         public static Vector3 operator /(Vector3 a, float k) { return new Vector3(a.x / k, a.y / k, a.z / k); }
@@ -44,60 +42,22 @@ namespace UnityEngine {
         public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() ^ z.GetHashCode(); }
     }
 
+    // A rotation without roll, kept as its pitch and yaw in degrees (x, then y, as the engine's euler order).
     public struct Quaternion {
-        public float x, y, z, w;
+        Vector3 angles;
 
-        public Quaternion(float x, float y, float z, float w) {
-            this.x = x;
-            this.y = y;
-            this.z = z;
-            this.w = w;
-        }
-
-        public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
-
-        public static Vector3 operator *(Quaternion q, Vector3 v) {
-            Vector3 u = new Vector3(q.x, q.y, q.z);
-            Vector3 t = 2f * Vector3.Cross(u, v);
-            return v + q.w * t + Vector3.Cross(u, t);
-        }
-
-        // Yaw and pitch of the rotated forward axis, in degrees from 0 to 360; roll is not kept.
-        public Vector3 eulerAngles {
-            get {
-                Vector3 f = this * Vector3.forward;
-                float pitch = -(float) System.Math.Asin(Mathf.Clamp(f.y, -1, 1)) * Mathf.Rad2Deg;
-                float yaw = (float) System.Math.Atan2(f.x, f.z) * Mathf.Rad2Deg;
-                return new Vector3((pitch + 360) % 360, (yaw + 360) % 360, 0);
-            }
-        }
+        public static Quaternion identity { get { return new Quaternion(); } }
+        public Vector3 eulerAngles { get { return angles; } }
 
         public static Quaternion LookRotation(Vector3 forward) {
             Vector3 f = forward.normalized;
-            if (f == Vector3.zero) {
-                return identity;
-            }
+            return new Quaternion { angles = new Vector3(-(float) System.Math.Asin(f.y), (float) System.Math.Atan2(f.x, f.z), 0) * Mathf.Rad2Deg };
+        }
 
-            Vector3 r = Vector3.Cross(Vector3.up, f).normalized;
-            if (r == Vector3.zero) {
-                r = Vector3.right;
-            }
-
-            Vector3 u = Vector3.Cross(f, r);
-            float trace = r.x + u.y + f.z;
-            if (trace > 0) {
-                float s = Mathf.Sqrt(trace + 1) * 2;
-                return new Quaternion((u.z - f.y) / s, (f.x - r.z) / s, (r.y - u.x) / s, s / 4);
-            } else if (r.x > u.y && r.x > f.z) {
-                float s = Mathf.Sqrt(1 + r.x - u.y - f.z) * 2;
-                return new Quaternion(s / 4, (u.x + r.y) / s, (f.x + r.z) / s, (u.z - f.y) / s);
-            } else if (u.y > f.z) {
-                float s = Mathf.Sqrt(1 + u.y - r.x - f.z) * 2;
-                return new Quaternion((u.x + r.y) / s, s / 4, (f.y + u.z) / s, (f.x - r.z) / s);
-            } else {
-                float s = Mathf.Sqrt(1 + f.z - r.x - u.y) * 2;
-                return new Quaternion((f.x + r.z) / s, (f.y + u.z) / s, s / 4, (r.y - u.x) / s);
-            }
+        public static Vector3 operator *(Quaternion q, Vector3 v) {
+            float pitch = q.angles.x * Mathf.Deg2Rad, yaw = q.angles.y * Mathf.Deg2Rad;
+            Vector3 a = new Vector3(v.x, v.y * Mathf.Cos(pitch) - v.z * Mathf.Sin(pitch), v.y * Mathf.Sin(pitch) + v.z * Mathf.Cos(pitch));
+            return new Vector3(a.x * Mathf.Cos(yaw) + a.z * Mathf.Sin(yaw), a.y, a.z * Mathf.Cos(yaw) - a.x * Mathf.Sin(yaw));
         }
     }
 
@@ -116,8 +76,6 @@ namespace UnityEngine {
 
     public static class Random {
         static System.Random random = new System.Random();
-
-        public static int seed { set { random = new System.Random(value); } }
 
         // Integers: max is left out; floats: both ends may come.
         public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }

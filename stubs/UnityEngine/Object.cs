@@ -3,7 +3,8 @@ using System.Collections.Generic;
 
 namespace UnityEngine {
     public class Object {
-        public string name;
+        string objectName;
+        public virtual string name { get { return objectName; } set { objectName = value; } }
         internal bool destroyed;
 
         // A destroyed object compares equal to null, as in the engine.
@@ -110,7 +111,8 @@ namespace UnityEngine {
             this.name = name;
             activeSelf = true;
             all.Add(this);
-            transform = (Transform) AddComponent(typeof(Transform));
+            transform = new Transform { gameObject = this };
+            this.components.Add(transform);
             foreach (System.Type type in components) {
                 AddComponent(type);
             }
@@ -238,6 +240,7 @@ namespace UnityEngine {
         internal bool awoken, started;
 
         public GameObject gameObject { get; internal set; }
+        public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
         public Transform transform { get { return gameObject.transform; } }
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public AudioSource audio { get { return GetComponent<AudioSource>(); } }
