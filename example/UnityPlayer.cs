@@ -135,7 +135,7 @@ public static class UnityPlayer {
         homeTrigger.available = false;
 
         Waypoint[] womanWaypoints = Waypoints(street.transform, 3, Vector3.forward, At(115, -8), At(120, 8));
-        GameObject woman = MakeTrigger<Woman>("Woman", street.transform, At(115, -15), -10, image, "She walks past you").gameObject;
+        GameObject woman = MakeTrigger<Woman>("Woman", street.transform, At(115, -20), -10, image, "She walks past you").gameObject;
         woman.GetComponent<Woman>().goodTexture = image;
         woman.GetComponent<Woman>().goodText = "She smiles at you";
         woman.AddComponent<NavMeshAgent>();

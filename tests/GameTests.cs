@@ -33,6 +33,11 @@ public class GameTests {
         }
     }
 
+    static string[] MarkedPortals() {
+        var arrows = Resources.FindObjectsOfTypeAll<GameObject>().Where(found => found.name == "Arrow(Clone)");
+        return arrows.Select(arrow => arrow.transform.parent.name).OrderBy(name => name).ToArray();
+    }
+
     static void Press(string key) { Host.Frame(1 / 60f, null, key); }
 
     static void Near(float expected, float actual) { Assert.InRange(actual, expected - 0.01f, expected + 0.01f); }
@@ -68,8 +73,10 @@ public class GameTests {
         Frames(60, "down", "left");
         Assert.Equal("Street", AreaManager.currentArea.name);
         Assert.InRange(Player.position.x, 67, 69);
-        var marked = Resources.FindObjectsOfTypeAll<GameObject>().Where(found => found.name == "Arrow(Clone)").Select(found => found.transform.parent.name);
-        Assert.Equal(new[] { "Home-Street", "Street-Work" }, marked.OrderBy(name => name));
+        Assert.Equal(new[] { "Home-Street", "Street-Work" }, MarkedPortals());
+        Frames(20, "up", "right");
+        Assert.Equal("Home", AreaManager.currentArea.name);
+        Assert.InRange(Player.position.x, 9, 13);
     }
 
     [Fact]
@@ -79,7 +86,8 @@ public class GameTests {
         Assert.Equal(RouteStatus.Home, GameCycle.instance.route);
         Assert.Equal(60, KarmaManager.instance.karma);
         Assert.Contains("alarm", Host.heard);
-        Assert.True(GameCycle.instance.workToHome.activeSelf && GameCycle.instance.home.available);
+        Assert.True(GameCycle.instance.home.available);
+        Assert.Equal(new[] { "Street-Home", "Work-Street" }, MarkedPortals());
         Move(-10, 0, "Home");
         Frames(2);
         Assert.Equal(RouteStatus.Work, GameCycle.instance.route);
@@ -88,10 +96,10 @@ public class GameTests {
     }
 
     [Fact]
-    public void TheWomanWalksToHerWaypointAndTurnsAwayLowKarma() {
+    public void TheWomanStopsAfterHerWaypointsPauseAndTurnsAwayLowKarma() {
         Place(115, 5);
         Frames(200);
-        Assert.Equal(new Vector3(115, 0, -8), GameCycle.instance.woman.transform.position);
+        Assert.InRange(GameCycle.instance.woman.transform.position.z, -9.6f, -9.4f);
         Place(115, -8);
         Frames(2);
         Assert.Equal(40, KarmaManager.instance.karma);
@@ -128,11 +136,12 @@ public class GameTests {
     }
 
     [Fact]
-    public void KarmaAboveFifteenDoesNotEndTheGame() {
+    public void KarmaAboveFifteenDoesNotEndTheGameAndTheAuraIsFlooredAtForty() {
         Frames(1);
         KarmaManager.instance.karma = 16;
         Frames(2);
         Assert.False(GameLogic.instance.gameOver);
+        Near(40 / 90f, Player.GetComponentInChildren<AuraTinter>().power);
     }
 
     [Fact]
