@@ -34,19 +34,8 @@ namespace UnityEngine {
         public static void Destroy(Object obj) { Destroy(obj, 0); }
         public static void Destroy(Object obj, float seconds) { Host.destroys.Add((obj, Time.time + seconds)); }
 
-        public static void DestroyImmediate(Object obj) {
-            GameObject gameObject = obj as GameObject;
-            if (gameObject == null) {
-                obj.destroyed = true;
-                ((Component) obj).gameObject.components.Remove((Component) obj);
-            } else {
-                if (gameObject.transform.parent != null) {
-                    gameObject.transform.parent.children.Remove(gameObject.transform);
-                }
-
-                gameObject.Kill();
-            }
-        }
+        // Game objects alone are destroyed here, each with its children.
+        public static void DestroyImmediate(Object obj) { ((GameObject) obj).Kill(); }
 
         public static T[] FindObjectsOfType<T>() where T : Object { return Find<T>(true).ToArray(); }
 
@@ -226,6 +215,10 @@ namespace UnityEngine {
         }
 
         internal void Kill() {
+            if (transform.parent != null) {
+                transform.parent.children.Remove(transform);
+            }
+
             foreach (GameObject gameObject in Subtree()) {
                 gameObject.destroyed = true;
                 all.Remove(gameObject);
