@@ -1,6 +1,5 @@
 // Stands in for the Unity player and its scene: builds level 0 from the game's own classes, wired as
 // the inspector would, and plays frames of 1/60 s from commands typed one a line.
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
