@@ -56,10 +56,12 @@ public static class UnityPlayer {
 
     static ActionTrigger MakeTrigger<T>(string name, Transform parent, Vector3 position, float karma, Texture2D image, string text) where T : Action {
         GameObject trigger = Box(Make(name, parent, position, typeof(ActionTrigger), typeof(T)), 3, 2, 3, true);
-        trigger.GetComponent<T>().showTexture = image;
-        trigger.GetComponent<T>().text = text;
-        trigger.GetComponent<ActionTrigger>().changeKarma = karma;
-        return trigger.GetComponent<ActionTrigger>();
+        T action = trigger.GetComponent<T>();
+        action.showTexture = image;
+        action.text = text;
+        ActionTrigger actionTrigger = trigger.GetComponent<ActionTrigger>();
+        actionTrigger.changeKarma = karma;
+        return actionTrigger;
     }
 
     static GameObject Human(string name) {

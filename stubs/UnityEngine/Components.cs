@@ -35,11 +35,10 @@ namespace UnityEngine {
         public Color GetColor(string propertyName) { return colors.TryGetValue(propertyName, out Color color) ? color : Color.clear; }
     }
 
+    // Nothing reads a block here, so its values are not kept.
     public class MaterialPropertyBlock {
-        Dictionary<int, float> floats = new Dictionary<int, float>();
-
-        public void Clear() { floats.Clear(); }
-        public void AddFloat(int nameID, float value) { floats[nameID] = value; }
+        public void Clear() { }
+        public void AddFloat(int nameID, float value) { }
     }
 
     public static class Shader {
