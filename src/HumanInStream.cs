@@ -12,6 +12,6 @@ public class HumanInStream : MonoBehaviour {
 
     void Start() {
         cachedAgent.speed = CrowdSetup.instance.GetSpeed();
-        cachedAgent.SetDestination(cachedTransform.forward * 100f);
+        cachedAgent.SetDestination(cachedTransform.position + cachedTransform.forward * 100f);
     }
 }

@@ -16,7 +16,7 @@ public class HumanStream : MonoBehaviour {
         initPositions = new Vector3[numberHuman];
         GameObject human;
         for (int i = 0; i < numberHuman; i++) {
-            human = Instantiate(humanPrefabs, cachedTransform.position + cachedTransform.right * Random.Range(-streamWidth / 2f, streamWidth / 2f + 1) + cachedTransform.forward * Random.Range(0, maxDistance), cachedTransform.rotation) as GameObject;
+            human = Instantiate(humanPrefabs, cachedTransform.position + cachedTransform.right * Random.Range(-streamWidth / 2f, streamWidth / 2f) + cachedTransform.forward * Random.Range(0, maxDistance), cachedTransform.rotation) as GameObject;
             humans[i] = human.transform;
             initPositions[i] = humans[i].position;
         }
@@ -25,7 +25,7 @@ public class HumanStream : MonoBehaviour {
     void Update() {
         for (int i = 0; i < numberHuman; i++) {
             if (Vector3.Distance(humans[i].position, cachedTransform.position) > maxDistance) {
-                humans[i].position = cachedTransform.position + cachedTransform.right * Random.Range(-streamWidth / 2f, streamWidth / 2f + 1);
+                humans[i].position = cachedTransform.position + cachedTransform.right * Random.Range(-streamWidth / 2f, streamWidth / 2f);
             }
         }
     }

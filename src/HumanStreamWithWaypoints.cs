@@ -45,7 +45,7 @@ public class HumanStreamWithWaypoints : MonoBehaviour {
             human = Instantiate(
                 gender[i] != 1 ? womanPrefabs : humanPrefabs,
                 waypointsTransform[tmp].position +
-                waypointsTransform[tmp].right * Random.Range(-streamWidth / 2f, streamWidth / 2f + 1) +
+                waypointsTransform[tmp].right * Random.Range(-streamWidth / 2f, streamWidth / 2f) +
                 waypointsTransform[tmp].forward *
                 Random.Range(0, Vector3.Distance(waypointsTransform[tmp].position, waypointsTransform[tmp + 1].position)),
                 Quaternion.LookRotation(waypointsTransform[tmp + 1].position - waypointsTransform[tmp].position)
@@ -58,9 +58,9 @@ public class HumanStreamWithWaypoints : MonoBehaviour {
 
             currentWaypoint[i] = tmp + 1;
             targetWaypoint[i] = waypointsTransform[currentWaypoint[i]].position +
-                                waypointsTransform[currentWaypoint[i]].right * Random.Range(-streamWidth / 2f, streamWidth / 2f + 1) +
+                                waypointsTransform[currentWaypoint[i]].right * Random.Range(-streamWidth / 2f, streamWidth / 2f) +
                                 waypointsTransform[currentWaypoint[i]].forward *
-                                Random.Range(-streamWidth / 2f, streamWidth / 2f + 1);
+                                Random.Range(-streamWidth / 2f, streamWidth / 2f);
             agent[i].SetDestination(targetWaypoint[i]);
             tmp++;
 
@@ -90,24 +90,24 @@ public class HumanStreamWithWaypoints : MonoBehaviour {
                     if (currentWaypoint[i] + 1 == waypoints.Length) {
                         currentWaypoint[i] = 1;
                         humans[i].position = waypointsTransform[0].position +
-                                             waypointsTransform[currentWaypoint[i]].right *
-                                             Random.Range(-streamWidth / 2f, streamWidth / 2f + 1);
+                                             waypointsTransform[0].right *
+                                             Random.Range(-streamWidth / 2f, streamWidth / 2f);
                     } else {
                         currentWaypoint[i]++;
                     }
 
                     targetWaypoint[i] = waypointsTransform[currentWaypoint[i]].position +
                                         waypointsTransform[currentWaypoint[i]].right *
-                                        Random.Range(-streamWidth / 2f, streamWidth / 2f + 1) +
+                                        Random.Range(-streamWidth / 2f, streamWidth / 2f) +
                                         waypointsTransform[currentWaypoint[i]].forward *
-                                        Random.Range(-streamWidth / 2f, streamWidth / 2f + 1);
+                                        Random.Range(-streamWidth / 2f, streamWidth / 2f);
                     agent[i].SetDestination(targetWaypoint[i]);
                 }
             }
 
             agent[i].SetDestination(targetWaypoint[i]);
             if (RedEnemy.instance.red) {
-                if (timer <= 0 && Random.Range(0, 6) == 1 && numberRed <= maxNumberRed) {
+                if (timer <= 0 && Random.Range(0, 6) == 1 && numberRed < maxNumberRed && cachedAuraTinter[i].power != 0f) {
                     cachedAuraTinter[i].power = 0f;
                     numberRed++;
                 }

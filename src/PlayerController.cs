@@ -31,7 +31,7 @@ public class PlayerController : MonoBehaviour {
 		
 		if(sqrMagnitude > float.Epsilon){
 			inner.forward = directionNormalized;
-			cachedTransform.position += inner.forward * speed * Time.deltaTime;
+			cachedTransform.position += directionNormalized * speed * Time.deltaTime;
 		}
 	}
 }

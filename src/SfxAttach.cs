@@ -1,6 +1,6 @@
 /*
  * Plays its AudioSource on start unless it is already playing, and schedules its own destruction
- * in Awake.
+ * there, after the lifetime that SfxEvents sets.
  */
 using UnityEngine;
 
@@ -9,11 +9,8 @@ public class SfxAttach : MonoBehaviour {
 	
 	public float lifetime = 2;
 		
-	public void Awake () {
-		Destroy(gameObject,lifetime);
-	}
-	
 	public void Start () {
+		Destroy(gameObject,lifetime);
 		if(!audio.isPlaying){
 			audio.Play();
 		}

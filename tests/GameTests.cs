@@ -198,6 +198,7 @@ public class GameTests {
         Assert.Contains(Object.FindObjectsOfType<Animator>(), animator => animator.GetBool("Walk"));
         Vector3 origin = Named("Walkers").transform.position;
         Assert.All(Object.FindObjectsOfType<HumanInStream>(), walker => Assert.InRange(Vector3.Distance(walker.transform.position, origin), 0, 15.2f));
+        Assert.All(Object.FindObjectsOfType<HumanInStream>(), walker => Assert.InRange(walker.transform.position.x, origin.x - 4, origin.x + 4));
     }
 
     [Fact]
