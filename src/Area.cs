@@ -31,9 +31,9 @@ public class Area : MonoBehaviour {
             return;
         }
 
-        Transform transform = cachedCamera.transform;
-        Vector3 relative = CameraSetup.instance.player.transform.position - transform.position;
-        transform.forward = Vector3.Lerp(initialCameraDirection, relative.normalized, CameraSetup.instance.tiltFactor);
+        Transform cameraTransform = cachedCamera.transform;
+        Vector3 relative = CameraSetup.instance.player.transform.position - cameraTransform.position;
+        cameraTransform.forward = Vector3.Lerp(initialCameraDirection, relative.normalized, CameraSetup.instance.tiltFactor);
     }
 
     void OnDrawGizmos() {

@@ -8,9 +8,9 @@ public class CarStream : MonoBehaviour {
 
     Transform cachedTransform;
     TrafficLight trafficLight;
-    Car[] car = new Car[20];
+    Car[] queuedCars = new Car[20];
     bool trafficStatus;
-    int c = 0;
+    int queuedCount = 0;
     float timer = 0;
 
     void Awake() {
@@ -20,34 +20,34 @@ public class CarStream : MonoBehaviour {
 
     void Update() {
         trafficStatus = trafficLight != null ? trafficLight.CanGoCar() : true;
-        if (trafficStatus || (!trafficStatus && (c == 0 || (c > 0 && Vector3.Distance(cachedTransform.position, car[c - 1].stopPosition) > 15f)))) {
+        if (trafficStatus || (!trafficStatus && (queuedCount == 0 || (queuedCount > 0 && Vector3.Distance(cachedTransform.position, queuedCars[queuedCount - 1].stopPosition) > 15f)))) {
             timer -= Time.deltaTime;
             if (timer <= 0f) {
                 timer = time + Random.Range(0f, randomTime);
                 GameObject carInst = Instantiate(carPrefabs, cachedTransform.position, cachedTransform.rotation) as GameObject;
                 carInst.transform.parent = cachedTransform;
-                car[c] = carInst.GetComponent<Car>();
+                queuedCars[queuedCount] = carInst.GetComponent<Car>();
                 if (!trafficStatus) {
-                    if (c == 0) {
-                        car[c].stopPosition = trafficLight.transform.position;
+                    if (queuedCount == 0) {
+                        queuedCars[queuedCount].stopPosition = trafficLight.transform.position;
                     } else {
-                        car[c].stopPosition = car[c - 1].stopPosition - cachedTransform.forward * 13f;
+                        queuedCars[queuedCount].stopPosition = queuedCars[queuedCount - 1].stopPosition - cachedTransform.forward * 13f;
                     }
                 }
 
-                car[c].trafficLight = !trafficStatus;
-                c++;
+                queuedCars[queuedCount].trafficLight = !trafficStatus;
+                queuedCount++;
             }
         }
 
         if (trafficStatus) {
-            if (c > 0) {
-                for (int i = 0; i < c; i++) {
-                    car[i].trafficLight = false;
+            if (queuedCount > 0) {
+                for (int i = 0; i < queuedCount; i++) {
+                    queuedCars[i].trafficLight = false;
                 }
             }
 
-            c = 0;
+            queuedCount = 0;
         }
     }
 

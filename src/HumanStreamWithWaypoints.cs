@@ -37,18 +37,18 @@ public class HumanStreamWithWaypoints : MonoBehaviour {
             waypointsTransform[i] = waypoints[i].transform;
         }
 
-        int tmp = 0;
+        int startWaypoint = 0;
         GameObject human;
         for (int i = 0; i < numberHuman; i++) {
             gender[i] = Random.Range(0, 3) == 0 ? 0 : 1;
 
             human = Instantiate(
                 gender[i] != 1 ? womanPrefabs : humanPrefabs,
-                waypointsTransform[tmp].position +
-                waypointsTransform[tmp].right * Random.Range(-streamWidth / 2f, streamWidth / 2f) +
-                waypointsTransform[tmp].forward *
-                Random.Range(0, Vector3.Distance(waypointsTransform[tmp].position, waypointsTransform[tmp + 1].position)),
-                Quaternion.LookRotation(waypointsTransform[tmp + 1].position - waypointsTransform[tmp].position)
+                waypointsTransform[startWaypoint].position +
+                waypointsTransform[startWaypoint].right * Random.Range(-streamWidth / 2f, streamWidth / 2f) +
+                waypointsTransform[startWaypoint].forward *
+                Random.Range(0, Vector3.Distance(waypointsTransform[startWaypoint].position, waypointsTransform[startWaypoint + 1].position)),
+                Quaternion.LookRotation(waypointsTransform[startWaypoint + 1].position - waypointsTransform[startWaypoint].position)
             ) as GameObject;
 
             humans[i] = human.transform;
@@ -56,16 +56,16 @@ public class HumanStreamWithWaypoints : MonoBehaviour {
             agent[i] = human.GetComponent<NavMeshAgent>();
             cachedAuraTinter[i] = human.GetComponentInChildren<AuraTinter>();
 
-            currentWaypoint[i] = tmp + 1;
+            currentWaypoint[i] = startWaypoint + 1;
             targetWaypoint[i] = waypointsTransform[currentWaypoint[i]].position +
                                 waypointsTransform[currentWaypoint[i]].right * Random.Range(-streamWidth / 2f, streamWidth / 2f) +
                                 waypointsTransform[currentWaypoint[i]].forward *
                                 Random.Range(-streamWidth / 2f, streamWidth / 2f);
             agent[i].SetDestination(targetWaypoint[i]);
-            tmp++;
+            startWaypoint++;
 
-            if (tmp + 1 >= waypoints.Length) {
-                tmp = 0;
+            if (startWaypoint + 1 >= waypoints.Length) {
+                startWaypoint = 0;
             }
         }
     }

@@ -12,7 +12,7 @@ public class HumanWithWaypoint : MonoBehaviour {
 	private Transform cachedTransform;
 	private NavMeshAgent cachedAgent;
 	
-	private int w;
+	private int currentWaypoint;
 	
 	private Vector3[] waypointsPosition;
 	
@@ -33,28 +33,28 @@ public class HumanWithWaypoint : MonoBehaviour {
 	void Start () {
 		cachedAgent.speed = CrowdSetup.instance.GetSpeed();
 		
-		cachedAgent.SetDestination(waypointsPosition[w]);
+		cachedAgent.SetDestination(waypointsPosition[currentWaypoint]);
 
-		timer = waypoints[w].timePause;
+		timer = waypoints[currentWaypoint].timePause;
 	}
 	
 	// Update is called once per frame
 	void Update () {
-		if(Vector3.Distance(cachedTransform.position,waypointsPosition[w])<0.1f){
+		if(Vector3.Distance(cachedTransform.position,waypointsPosition[currentWaypoint])<0.1f){
 			timer -= Time.deltaTime;
 			if(timer<=0){
 				// After the last waypoint the index wraps to 0, so three waypoints are visited in
 				// the order 0, 1, 2, 0.
-				if(w>= waypointsPosition.Length-1){
-					w = 0;
+				if(currentWaypoint>= waypointsPosition.Length-1){
+					currentWaypoint = 0;
 				}
 				else{
-					w++;
+					currentWaypoint++;
 				}
 				
-				timer = waypoints[w].timePause;
+				timer = waypoints[currentWaypoint].timePause;
 				cachedAgent.speed = CrowdSetup.instance.GetSpeed();
-				cachedAgent.SetDestination(waypointsPosition[w]);
+				cachedAgent.SetDestination(waypointsPosition[currentWaypoint]);
 			}
 		}		
 	}

@@ -32,9 +32,9 @@ public class SfxEvents : MonoBehaviour {
 	}
 	
 	private static void InstantiateAttach (GameObject prefab, Transform origin, float seconds) {
-		var instance = (GameObject) Instantiate(prefab, SfxEvents.instance.transform.position, Quaternion.identity);
-		instance.transform.parent = SfxEvents.instance.transform;
+		var sfx = (GameObject) Instantiate(prefab, SfxEvents.instance.transform.position, Quaternion.identity);
+		sfx.transform.parent = SfxEvents.instance.transform;
 		// The prefab must carry SfxAttach, or GetComponent returns null and this line throws.
-		instance.GetComponent<SfxAttach>().lifetime = seconds;
+		sfx.GetComponent<SfxAttach>().lifetime = seconds;
 	}
 }
