@@ -72,7 +72,7 @@ public class HumanStreamWithWaypoints : MonoBehaviour {
 
     void Start() {
         timer = RedEnemy.instance.timeSpawn;
-        maxNumberRed = Mathf.RoundToInt(numberHuman * (RedEnemy.instance.percent));
+        maxNumberRed = Mathf.RoundToInt(numberHuman * RedEnemy.instance.percent);
         for (int i = 0; i < numberHuman; i++) {
             agent[i].speed = CrowdSetup.instance.GetSpeed();
         }

@@ -34,18 +34,18 @@ public class PauseMenu : MonoBehaviour {
 	
 	void OnGUI () {
 		if(pause){
-			int Width = Screen.width, Height = Screen.height;
+			int width = Screen.width, height = Screen.height;
 			
-			var buttonWidth = Width*0.5f;
-			var buttonHeight = Height*0.3f;
+			var buttonWidth = width*0.5f;
+			var buttonHeight = height*0.3f;
 			
 			GUI.skin = skin;
-			if(GUI.Button(new Rect(Width/2 - buttonWidth/2,Height/2 - buttonHeight/4,buttonWidth,buttonHeight), "Resume")){
+			if(GUI.Button(new Rect(width/2 - buttonWidth/2,height/2 - buttonHeight/4,buttonWidth,buttonHeight), "Resume")){
 				Time.timeScale = prevTimeScale;
 				pause = false;
 				Screen.showCursor = false;
 			}
-			if(GUI.Button(new Rect(Width/2 - buttonWidth/2,Height/2 + buttonHeight/4,buttonWidth,buttonHeight), "Exit")){
+			if(GUI.Button(new Rect(width/2 - buttonWidth/2,height/2 + buttonHeight/4,buttonWidth,buttonHeight), "Exit")){
 				Application.Quit();
 				pause = false;
 				Screen.showCursor = false;

@@ -25,15 +25,14 @@ public class Portal : MonoBehaviour {
     void OnDrawGizmos() {
         Gizmos.color = new Color32(40, 180, 255, 127);
         var bounds = collider.bounds;
-        Gizmos.DrawCube(bounds.center, collider.bounds.size);
+        Gizmos.DrawCube(bounds.center, bounds.size);
 
         Gizmos.color = new Color32(200, 255, 0, 127);
-        Gizmos.DrawSphere(GetOutPoint(), collider.bounds.extents.x * 0.5f);
+        Gizmos.DrawSphere(GetOutPoint(), bounds.extents.x * 0.5f);
 
         if (teletarget != null) {
             Gizmos.color = Color.white;
-            var b = collider.bounds;
-            Gizmos.DrawLine(b.center, teletarget.collider.bounds.center);
+            Gizmos.DrawLine(bounds.center, teletarget.collider.bounds.center);
         }
     }
 
@@ -52,7 +51,7 @@ public class Portal : MonoBehaviour {
             arrow = Instantiate(PortalSetup.GetInstance().arrowPrefab, position, transform.rotation) as GameObject;
             arrow.transform.parent = transform;
         } else {
-            DestroyImmediate(arrow.gameObject);
+            DestroyImmediate(arrow);
         }
     }
 }

@@ -34,16 +34,16 @@ public class ShowImage : MonoBehaviour {
         int hScreen = Screen.height;
         int wTexture = texture.width;
         int hTexture = texture.height;
-        float kWidth = (float) wScreen / wTexture;
-        float kHeight = (float) hScreen / hTexture;
-        float k;
-        if (kWidth < kHeight) {
-            k = kWidth;
+        float widthScale = (float) wScreen / wTexture;
+        float heightScale = (float) hScreen / hTexture;
+        float scale;
+        if (widthScale < heightScale) {
+            scale = widthScale;
         } else {
-            k = kHeight;
+            scale = heightScale;
         }
 
-        image.pixelInset = new Rect(-wTexture * k / 2f, -hTexture * k / 2f, wTexture * k, hTexture * k);
+        image.pixelInset = new Rect(-wTexture * scale / 2f, -hTexture * scale / 2f, wTexture * scale, hTexture * scale);
         image.texture = texture;
         message.text = text;
     }

@@ -70,6 +70,6 @@ public class TrafficLight : MonoBehaviour {
 
     void OnDrawGizmos() {
         Gizmos.color = color;
-        Gizmos.DrawCube(transform.position, new UnityEngine.Vector3(4, 4, 4));
+        Gizmos.DrawCube(transform.position, new Vector3(4, 4, 4));
     }
 }

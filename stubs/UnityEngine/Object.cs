@@ -90,7 +90,6 @@ namespace UnityEngine {
         public string tag = "Untagged";
         public bool activeSelf { get; private set; }
         public Transform transform { get; private set; }
-        public GameObject gameObject { get { return this; } }
 
         public bool activeInHierarchy {
             get { return activeSelf && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
