@@ -32,8 +32,8 @@ public class SfxEvents : MonoBehaviour {
 	}
 	
 	private static void InstantiateAttach (GameObject prefab, Transform origin, float seconds) {
-		var sfx = (GameObject) Instantiate(prefab, SfxEvents.instance.transform.position, Quaternion.identity);
-		sfx.transform.parent = SfxEvents.instance.transform;
+		var sfx = (GameObject) Instantiate(prefab, instance.transform.position, Quaternion.identity);
+		sfx.transform.parent = instance.transform;
 		// The prefab must carry SfxAttach, or GetComponent returns null and this line throws.
 		sfx.GetComponent<SfxAttach>().lifetime = seconds;
 	}
